@@ -8,7 +8,7 @@ namespace AAWQT_TheSequel {
         /// <summary>
         /// |DataDirectory| is resolved at run time from the AppDomain's data directory setting.
         /// </summary>
-        string connectionInfo = "";     // this gets loaded in the constructor |DataDirectory| is the path \bin\debug
+        string connectionInfo = "";     // this gets loaded in the constructor from App.config |DataDirectory| is the path \bin\debug
         string currUser = "";           // receives the user name from the previous session (from logging in)
         string userEnteredData = "";    // this is the data the user enters in the text box -- either an address or a zip code
         string message = "";            // used for display purposes
@@ -33,9 +33,7 @@ namespace AAWQT_TheSequel {
         public FormLongTermTest(string passedCurrUser) {
             InitializeComponent();
             currUser = passedCurrUser;
-            string dbFileName = "AAWQT_db_spr2.mdf";
-            connectionInfo = string.Format("Data Source=(LocalDB)\\v11.0;" +
-                "AttachDbFilename=|DataDirectory|\\{0};Integrated Security=True;", dbFileName);
+            connectionInfo = System.Configuration.ConfigurationManager.ConnectionStrings["AAWQT_db_spr2"].ConnectionString;
         }
 
         private void FormLongTermTest_Load(object sender, System.EventArgs e) {
