@@ -164,7 +164,7 @@ namespace AAWQT_TheSequel {
         }
 
         /// <summary>
-        /// Returns the fraction of this user's turbidity readings for the address or zip that are
+        /// Returns the percentage of this user's turbidity readings for the address or zip that are
         /// above 0.3. Two queries are used: one for the count, then one for the readings.
         /// </summary>
         private double getTurbidityAverage(bool radioButtonFlag) {      // the turbidity average is a special case
@@ -215,8 +215,8 @@ namespace AAWQT_TheSequel {
         }
         /// <summary>
         /// Marks each of the first numTurbidityResults readings 1 if it is above 0.3 and 0
-        /// otherwise, then returns the count of 1s divided by numTurbidityResults. A reading of
-        /// exactly 0.3 counts as 0.
+        /// otherwise, then returns the count of 1s as a percentage of numTurbidityResults. A
+        /// reading of exactly 0.3 counts as 0.
         /// </summary>
         private double determineTurbidityAverage(double[] turbidityResultArray, int numTurbidityResults) {
             int[] turbidityResultArrayPassFail = new int[numTurbidityResults];
@@ -231,10 +231,10 @@ namespace AAWQT_TheSequel {
             for (int i = 0; i < numTurbidityResults; i++)
                 numTurbResultsOverThreeTenths += turbidityResultArrayPassFail[i];
 
-            // Turbidity's "average" is the fraction of readings above 0.3, not their mean. For
-            // example, readings 0.1, 0.5, 0.2 and 0.4 give 2 over 0.3, and 2 / 4 = 0.5. That
-            // fraction is what displayPassOrFailData compares against 5.0.
-            return ((double)numTurbResultsOverThreeTenths / (double)numTurbidityResults);
+            // Turbidity's "average" is the percentage of readings above 0.3, not their mean. For
+            // example, readings 0.1, 0.5, 0.2 and 0.4 give 2 over 0.3, and 2 / 4 = 50%. That
+            // percentage is what displayPassOrFailData compares against 5.0.
+            return ((double)numTurbResultsOverThreeTenths / (double)numTurbidityResults) * 100;
         }
         private double[] fillTurbidityResultArrayWithResults(DataTable datatable, int numResults) {
             double[] turbidityResultArray = new double[numResults];
@@ -495,8 +495,7 @@ namespace AAWQT_TheSequel {
             return nextUserID;
         }
         private bool addressOrZipIsInDatabase(bool addressOrZipFlag, int testFlag) {
-            // Only zip entries get the digit check; an address skips it. An empty entry contains
-            // no non-digit, so it passes here and is then handed to Convert.ToInt32.
+            // Only zip entries get the digit check; an address skips it.
             if (!addressOrZipFlag && zipCodeIsNotAnumber()) {
                 message = string.Format("{0} is not a valid zip code",userEnteredData);
                 MessageBox.Show(message);
@@ -539,9 +538,9 @@ namespace AAWQT_TheSequel {
             return true;
         }
         private bool zipCodeIsNotAnumber() {
-            // char.IsNumber accepts any Unicode numeric character, not only ASCII 0-9.
+            if (userEnteredData == "") return true;
             for (int index=0; index < userEnteredData.Length; index++)
-                if (!char.IsNumber(userEnteredData[index]))
+                if (userEnteredData[index] < '0' || userEnteredData[index] > '9')
                     return true;
             return false;
         }

@@ -27,11 +27,13 @@ namespace AAWQT_TheSequel.Tests {
             AddAirReading(new DateTime(2026, 3, 5), "1 Air Street", 10.0);
             AddAirReading(new DateTime(2026, 1, 20), "1 Air Street", 14.5);
             AddAirReading(new DateTime(2026, 6, 30), "1 Air Street", 12.0);
-            AddWaterReading(new DateTime(2026, 2, 1), 2135, 0, 0.1);
-            AddWaterReading(new DateTime(2026, 4, 1), 2135, 7, 0.1);
-            AddWaterReading(new DateTime(2026, 5, 1), 2135, 0, 0.1);
-            AddWaterReading(new DateTime(2026, 7, 1), 2136, 0, 0.3);
-            AddWaterReading(new DateTime(2026, 7, 2), 2136, 0, 0.1);
+            AddWaterReading(new DateTime(2026, 2, 1), "2 Water Road", 2135, 0, 0.1);
+            AddWaterReading(new DateTime(2026, 4, 1), "2 Water Road", 2135, 7, 0.1);
+            AddWaterReading(new DateTime(2026, 5, 1), "2 Water Road", 2135, 0, 0.1);
+            AddWaterReading(new DateTime(2026, 7, 1), "3 Clear Lane", 2136, 0, 0.3);
+            AddWaterReading(new DateTime(2026, 7, 2), "3 Clear Lane", 2136, 0, 0.1);
+            foreach (double turbidity in new[] { 0.1, 0.5, 0.2, 0.4 })
+                AddWaterReading(new DateTime(2026, 8, 1), "4 Cloudy Lane", 2137, 0, turbidity);
         }
 
         [SetUp]
@@ -80,14 +82,20 @@ namespace AAWQT_TheSequel.Tests {
         }
 
         [Test]
-        public void TurbidityForAZipCode() {
+        public void TurbidityForAnAddress() {
             // a reading of exactly 0.3 is not above it
-            Choose("radioButton_choose_zip", "2136");
+            Choose("radioButton_choose_address", "3 Clear Lane");
             Click("button_turbidity");
             CollectionAssert.IsEmpty(messages);
             CollectionAssert.AreEquivalent(new[] { "0.3 NTU\t07/01/26", "0.1 NTU\t07/02/26" }, Readings());
             Assert.AreEqual("YES", Find<TextBox>("textBox_within_parameters").Text);
             Assert.AreEqual("0%, < 5% to pass", Find<TextBox>("textBox_pass_fail_result").Text);
+
+            // half of the readings are above 0.3
+            Choose("radioButton_choose_address", "4 Cloudy Lane");
+            Click("button_turbidity");
+            Assert.AreEqual("NO", Find<TextBox>("textBox_within_parameters").Text);
+            Assert.AreEqual("50%, >= 5%", Find<TextBox>("textBox_pass_fail_result").Text);
         }
 
         [Test]
@@ -98,6 +106,11 @@ namespace AAWQT_TheSequel.Tests {
             Choose("radioButton_choose_zip", "21a5");
             Click("button_coliforms");
             Assert.AreEqual("21a5 is not a valid zip code", messages[0]);
+
+            // the program goes on after an empty zip code
+            Choose("radioButton_choose_zip", "");
+            Click("button_coliforms");
+            Assert.AreEqual(" is not a valid zip code", messages[0]);
 
             // the address has this user's air readings only
             Choose("radioButton_choose_address", "1 Air Street");
@@ -138,9 +151,9 @@ namespace AAWQT_TheSequel.Tests {
                 userID, AddLocation(date, address, 1111), particulates);
         }
 
-        void AddWaterReading(DateTime date, int zipCode, int coliforms, double turbidity) {
+        void AddWaterReading(DateTime date, string address, int zipCode, int coliforms, double turbidity) {
             Run("insert into WaterTestResult (userID, locationDateID, coliforms, turbidity) values (@p0, @p1, @p2, @p3)",
-                userID, AddLocation(date, "2 Water Road", zipCode), coliforms, turbidity);
+                userID, AddLocation(date, address, zipCode), coliforms, turbidity);
         }
 
         int AddLocation(DateTime date, string address, int zipCode) {
