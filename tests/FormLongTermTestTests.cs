@@ -44,16 +44,16 @@ namespace AAWQT_TheSequel.Tests {
 
         [TearDown]
         public void CloseForms() {
-            foreach (Form open in new List<Form>(EnumerateOpenForms()))
+            foreach (Form open in OpenForms())
                 open.Close();
         }
 
         [Test]
         public void HelpBeforeAnyResultAsksForATest() {
-            int openForms = new List<Form>(EnumerateOpenForms()).Count;
+            int openForms = OpenForms().Count;
             Click("button_understand_results");
             CollectionAssert.AreEqual(new[] { "Please choose a test to examine." }, messages);
-            Assert.AreEqual(openForms, new List<Form>(EnumerateOpenForms()).Count);
+            Assert.AreEqual(openForms, OpenForms().Count);
         }
 
         [Test]
@@ -127,7 +127,7 @@ namespace AAWQT_TheSequel.Tests {
                 Choose(i == 0 ? "radioButton_choose_address" : "radioButton_choose_zip", i == 0 ? "1 Air Street" : "2135");
                 Click(buttons[i]);
                 Click("button_understand_results");
-                List<Form> opened = new List<Form>(EnumerateOpenForms()).FindAll(open => open != form);
+                List<Form> opened = OpenForms().FindAll(open => open != form);
                 Assert.AreEqual(1, opened.Count);
                 Assert.IsInstanceOf(explanations[i], opened[0]);
                 opened[0].Close();
@@ -177,9 +177,12 @@ namespace AAWQT_TheSequel.Tests {
             }
         }
 
-        static IEnumerable<Form> EnumerateOpenForms() {
+        // a copy, so that forms can be closed while going through it
+        static List<Form> OpenForms() {
+            List<Form> forms = new List<Form>();
             foreach (Form open in Application.OpenForms)
-                yield return open;
+                forms.Add(open);
+            return forms;
         }
 
         void Choose(string radioButtonName, string entered) {
@@ -199,7 +202,7 @@ namespace AAWQT_TheSequel.Tests {
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += delegate {
-                foreach (Form open in new List<Form>(EnumerateOpenForms())) {
+                foreach (Form open in OpenForms()) {
                     if (!text.DeclaringType.IsInstanceOfType(open)) continue;
                     messages.Add((string)text.GetValue(open));
                     open.Close();

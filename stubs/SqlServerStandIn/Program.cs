@@ -259,20 +259,18 @@ class SqlServerStandIn : IDisposable {
     void TransactionRequest(byte[] message) {
         int at = AllHeadersLength(message);
         int request = BitConverter.ToUInt16(message, at);
-        byte[] descriptor = Bytes(BitConverter.GetBytes(transactionId));
         if (request == 5) {
             IsolationLevel[] levels = { IsolationLevel.Unspecified, IsolationLevel.ReadUncommitted,
                 IsolationLevel.ReadCommitted, IsolationLevel.RepeatableRead, IsolationLevel.Serializable, IsolationLevel.Snapshot };
             transaction = pg.BeginTransaction(levels[message[at + 2]]);
-            descriptor = Bytes(BitConverter.GetBytes(++transactionId));
-            EnvChange(8, descriptor, new byte[] { 0 });
+            EnvChange(8, Bytes(BitConverter.GetBytes(++transactionId)), new byte[] { 0 });
         }
         else if (request == 7 || request == 8) {
             NpgsqlTransaction ending = transaction;
             transaction = null;
             if (request == 7) ending.Commit();
             else ending.Rollback();
-            EnvChange((byte)(request == 7 ? 9 : 10), new byte[] { 0 }, descriptor);
+            EnvChange((byte)(request == 7 ? 9 : 10), new byte[] { 0 }, Bytes(BitConverter.GetBytes(transactionId)));
         }
         else throw new NotSupportedException("transaction request " + request + " is not supported");
         Done(0xFD, 0x00, 0);
