@@ -217,7 +217,7 @@ class SqlServerStandIn : IDisposable {
             if (types[i] == typeof(int) || types[i] == typeof(short)) Put(new byte[] { 0x26, 4 });
             else if (types[i] == typeof(long)) Put(new byte[] { 0x26, 8 });
             else if (types[i] == typeof(double) || types[i] == typeof(float) || types[i] == typeof(decimal)) Put(new byte[] { 0x6D, 8 });
-            else if (types[i] == typeof(DateTime)) Put(new byte[] { 0x6F, 8 });
+            else if (types[i] == typeof(DateTime) || types[i] == typeof(DateOnly)) Put(new byte[] { 0x6F, 8 });
             else {
                 types[i] = typeof(string);
                 Put(0xE7);
@@ -243,8 +243,8 @@ class SqlServerStandIn : IDisposable {
                 else if (value == DBNull.Value) Put(0);
                 else if (types[i] == typeof(long)) Put(Bytes(BitConverter.GetBytes(Convert.ToInt64(value))));
                 else if (types[i] == typeof(int) || types[i] == typeof(short)) Put(Bytes(BitConverter.GetBytes(Convert.ToInt32(value))));
-                else if (types[i] == typeof(DateTime)) {
-                    DateTime time = (DateTime)value;
+                else if (types[i] == typeof(DateTime) || types[i] == typeof(DateOnly)) {
+                    DateTime time = value is DateOnly date ? date.ToDateTime(TimeOnly.MinValue) : (DateTime)value;
                     Put(8);
                     PutInt32((time.Date - Epoch1900).Days);
                     PutInt32((int)Math.Round(time.TimeOfDay.Ticks * 300.0 / TimeSpan.TicksPerSecond));
