@@ -538,7 +538,8 @@ namespace AAWQT_TheSequel {
             return true;
         }
         private bool zipCodeIsNotAnumber() {
-            if (userEnteredData == "") return true;
+            int zipCode;
+            if (!int.TryParse(userEnteredData, out zipCode)) return true;
             for (int index=0; index < userEnteredData.Length; index++)
                 if (userEnteredData[index] < '0' || userEnteredData[index] > '9')
                     return true;

@@ -107,10 +107,13 @@ namespace AAWQT_TheSequel.Tests {
             Click("button_coliforms");
             Assert.AreEqual("21a5 is not a valid zip code", messages[0]);
 
-            // the program goes on after an empty zip code
+            // the program goes on after an empty zip code and one too long for a number
             Choose("radioButton_choose_zip", "");
             Click("button_coliforms");
             Assert.AreEqual(" is not a valid zip code", messages[0]);
+            Choose("radioButton_choose_zip", "12345678901");
+            Click("button_coliforms");
+            Assert.AreEqual("12345678901 is not a valid zip code", messages[0]);
 
             // the address has this user's air readings only
             Choose("radioButton_choose_address", "1 Air Street");
