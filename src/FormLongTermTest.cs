@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace AAWQT_TheSequel {
@@ -701,7 +702,8 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.streetAddress = @userEnteredData and
                         TestDateAndLocation._date between '{1}' and '{2}';",
-                userID, firstTest, lastTest);
+                userID, firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
+                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
                 else {                                          // TFL for particulates & zip
                     sql = string.Format(
@@ -718,7 +720,8 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.zipCode = '{1}' and
                         TestDateAndLocation._date between '{2}' and '{3}';",
-                userID, System.Convert.ToString(userEnteredData), firstTest, lastTest);
+                userID, System.Convert.ToString(userEnteredData), firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
+                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
             }
             else if (testFlag == 1) {   // 1 is for coliforms
@@ -737,7 +740,8 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.streetAddress = @userEnteredData and
                         TestDateAndLocation._date between '{1}' and '{2}';",
-                userID, firstTest, lastTest);
+                userID, firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
+                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
                 else {                                          // TFL for coliforms & zip
                     sql = string.Format(
@@ -754,7 +758,8 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.zipCode = '{1}' and
                         TestDateAndLocation._date between '{2}' and '{3}';",
-                userID, System.Convert.ToString(userEnteredData), firstTest, lastTest);
+                userID, System.Convert.ToString(userEnteredData), firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
+                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
             }
             else {                      // else must be turbidity
@@ -773,7 +778,8 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.streetAddress = @userEnteredData and
                         TestDateAndLocation._date between '{1}' and '{2}';",
-                userID, firstTest, lastTest);
+                userID, firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
+                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
                 else {                                          // TFL for turbidity & zip
                     sql = string.Format(
@@ -790,7 +796,8 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.zipCode = '{1}' and
                         TestDateAndLocation._date between '{2}' and '{3}';",
-                userID, System.Convert.ToString(userEnteredData), firstTest, lastTest);
+                userID, System.Convert.ToString(userEnteredData), firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
+                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
             }
             return sql;
