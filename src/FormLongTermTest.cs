@@ -686,6 +686,9 @@ namespace AAWQT_TheSequel {
         }
 
         private string getResultsListSql(int testFlag, bool radioButtonFlag) {
+            // ISO form with milliseconds reads the same in every culture and keeps the last test in range
+            string firstDate = firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture);
+            string lastDate = lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture);
             if (testFlag == 0) {        // 0 is for particulates
                 if (radioButtonFlag == true) {      // looking up address
                     sql = string.Format(                        // TFL for particulates & address
@@ -702,8 +705,7 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.streetAddress = @userEnteredData and
                         TestDateAndLocation._date between '{1}' and '{2}';",
-                userID, firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
-                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
+                userID, firstDate, lastDate);
                 }
                 else {                                          // TFL for particulates & zip
                     sql = string.Format(
@@ -720,8 +722,7 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.zipCode = '{1}' and
                         TestDateAndLocation._date between '{2}' and '{3}';",
-                userID, System.Convert.ToString(userEnteredData), firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
-                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
+                userID, System.Convert.ToString(userEnteredData), firstDate, lastDate);
                 }
             }
             else if (testFlag == 1) {   // 1 is for coliforms
@@ -740,8 +741,7 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.streetAddress = @userEnteredData and
                         TestDateAndLocation._date between '{1}' and '{2}';",
-                userID, firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
-                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
+                userID, firstDate, lastDate);
                 }
                 else {                                          // TFL for coliforms & zip
                     sql = string.Format(
@@ -758,8 +758,7 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.zipCode = '{1}' and
                         TestDateAndLocation._date between '{2}' and '{3}';",
-                userID, System.Convert.ToString(userEnteredData), firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
-                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
+                userID, System.Convert.ToString(userEnteredData), firstDate, lastDate);
                 }
             }
             else {                      // else must be turbidity
@@ -778,8 +777,7 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.streetAddress = @userEnteredData and
                         TestDateAndLocation._date between '{1}' and '{2}';",
-                userID, firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
-                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
+                userID, firstDate, lastDate);
                 }
                 else {                                          // TFL for turbidity & zip
                     sql = string.Format(
@@ -796,8 +794,7 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.zipCode = '{1}' and
                         TestDateAndLocation._date between '{2}' and '{3}';",
-                userID, System.Convert.ToString(userEnteredData), firstTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture),
-                lastTest.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
+                userID, System.Convert.ToString(userEnteredData), firstDate, lastDate);
                 }
             }
             return sql;
