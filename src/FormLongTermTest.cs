@@ -60,9 +60,9 @@ namespace AAWQT_TheSequel {
 
             // The two radio buttons start unchecked, so neither may be chosen yet.
             if (!radioButton_choose_zip.Checked && !radioButton_choose_address.Checked) {
-                message = string.Format(@"
+                message = @"
                 Please choose either the zip code or the address, 
-                then provide that data in the text field.");
+                then provide that data in the text field.";
                 MessageBox.Show(message);
                 return;
             }
@@ -386,7 +386,7 @@ namespace AAWQT_TheSequel {
                     DateTime testDate = new DateTime();
                     testDate = System.Convert.ToDateTime(dataRow["_date"]);
                     // Two-digit year, month first.
-                    string ds = string.Format(testDate.ToString("MM/dd/yy"));
+                    string ds = testDate.ToString("MM/dd/yy");
                     // index += 1 numbers the lines from 1, so after the loop index equals the
                     // number of rows shown.
                     message = string.Format("({0})  {1} PPM\t{2}", index+=1, dataRow["particulates"], ds);
@@ -403,7 +403,7 @@ namespace AAWQT_TheSequel {
                         conv = "positive";
                     DateTime testDate = new DateTime();
                     testDate = System.Convert.ToDateTime(dataRow["_date"]);
-                    string ds = string.Format(testDate.ToString("MM/dd/yy"));
+                    string ds = testDate.ToString("MM/dd/yy");
                     message = string.Format("({0})  {1}\t{2}", index+=1, conv, ds);
                     listBox1.Items.Add(message);
                 }
@@ -412,7 +412,7 @@ namespace AAWQT_TheSequel {
                 foreach (DataRow dataRow in datatable.Rows) {
                     DateTime testDate = new DateTime();
                     testDate = System.Convert.ToDateTime(dataRow["_date"]);
-                    string ds = string.Format(testDate.ToString("MM/dd/yy"));
+                    string ds = testDate.ToString("MM/dd/yy");
                     message = string.Format("({0})  {1} NTU\t{2}", index+=1, dataRow["turbidity"], ds);
                     listBox1.Items.Add(message);
                 }
@@ -548,8 +548,8 @@ namespace AAWQT_TheSequel {
         }
 
         private void displayDates(DateTime firstTest, DateTime lastTest) {
-            string dataString = string.Format(firstTest.ToString(@"MMMM dd, yyyy"));
-            string dataString2 = string.Format(lastTest.ToString(@"MMMM dd, yyyy"));
+            string dataString = firstTest.ToString(@"MMMM dd, yyyy");
+            string dataString2 = lastTest.ToString(@"MMMM dd, yyyy");
             textBox_min_date.Text = dataString;
             textBox_max_date.Text = dataString2;
         }
@@ -996,23 +996,23 @@ namespace AAWQT_TheSequel {
         private void displayHeader(int testFlag) {
             // A blank line before and after the title sets the header apart from the numbered
             // results.
-            message = string.Format("");
+            message = "";
             listBox1.Items.Add(message);
             if (testFlag == 0) {
-                message = string.Format("      *** Particulate Results ***");
+                message = "      *** Particulate Results ***";
                 listBox1.Items.Add(message);
             }
             else if (testFlag == 1) {
-                message = string.Format("        *** Coliforms Results ***");
+                message = "        *** Coliforms Results ***";
                 listBox1.Items.Add(message);
             }
             else {
-                message = string.Format("        *** Turbidity Results ***");
+                message = "        *** Turbidity Results ***";
                 listBox1.Items.Add(message);
             }
-            message = string.Format("");
+            message = "";
             listBox1.Items.Add(message);
-            message = string.Format("      test result             date taken");
+            message = "      test result             date taken";
             listBox1.Items.Add(message);
         }
 
