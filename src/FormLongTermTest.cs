@@ -235,7 +235,7 @@ namespace AAWQT_TheSequel {
             // Turbidity's "average" is the percentage of readings above 0.3, not their mean. For
             // example, readings 0.1, 0.5, 0.2 and 0.4 give 2 over 0.3, and 2 / 4 = 50%. That
             // percentage is what displayPassOrFailData compares against 5.0.
-            return ((double)numTurbResultsOverThreeTenths / (double)numTurbidityResults) * 100;
+            return ((double)numTurbResultsOverThreeTenths / numTurbidityResults) * 100;
         }
         private double[] fillTurbidityResultArrayWithResults(DataTable datatable, int numResults) {
             double[] turbidityResultArray = new double[numResults];
@@ -722,7 +722,7 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.zipCode = '{1}' and
                         TestDateAndLocation._date between '{2}' and '{3}';",
-                userID, System.Convert.ToString(userEnteredData), firstDate, lastDate);
+                userID, userEnteredData, firstDate, lastDate);
                 }
             }
             else if (testFlag == 1) {   // 1 is for coliforms
@@ -758,7 +758,7 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.zipCode = '{1}' and
                         TestDateAndLocation._date between '{2}' and '{3}';",
-                userID, System.Convert.ToString(userEnteredData), firstDate, lastDate);
+                userID, userEnteredData, firstDate, lastDate);
                 }
             }
             else {                      // else must be turbidity
@@ -794,7 +794,7 @@ namespace AAWQT_TheSequel {
                         T.userID = {0} and
                         TestDateAndLocation.zipCode = '{1}' and
                         TestDateAndLocation._date between '{2}' and '{3}';",
-                userID, System.Convert.ToString(userEnteredData), firstDate, lastDate);
+                userID, userEnteredData, firstDate, lastDate);
                 }
             }
             return sql;
@@ -1038,7 +1038,7 @@ namespace AAWQT_TheSequel {
         private SqlConnection open_database() {
             // The connection built here is replaced inside the try, so the opened one is always a
             // fresh instance.
-            SqlConnection database = new SqlConnection(connectionInfo); ;
+            SqlConnection database = new SqlConnection(connectionInfo);
             try {
                 database = new SqlConnection(connectionInfo);
                 database.Open();
