@@ -244,8 +244,7 @@ namespace AAWQT_TheSequel {
                 // Each value goes through its string form and is parsed back with the current
                 // culture's number format.
                 string turbString = string.Format("{0}",dataRow["turbidity"]);
-                double turbResult = System.Convert.ToDouble(turbString);
-                turbidityResultArray[index++] = turbResult;
+                turbidityResultArray[index++] = System.Convert.ToDouble(turbString);
             }
             return turbidityResultArray;
         }
@@ -267,10 +266,9 @@ namespace AAWQT_TheSequel {
                 command.Transaction = transaction;
                 // Both a null (no row) and a DBNull result convert to "", so this check catches
                 // both.
-                object returnString = command.ExecuteScalar();     // a scalar is used when only 1 item is returned
-                string returnValue = System.Convert.ToString(returnString);
-                if (returnValue == "") nullAverageError();
-                numEntries = System.Convert.ToInt32(returnString);
+                object returnValue = command.ExecuteScalar();     // a scalar is used when only 1 item is returned
+                if (System.Convert.ToString(returnValue) == "") nullAverageError();
+                numEntries = System.Convert.ToInt32(returnValue);
             }
             catch (SqlException except) {
                 message = string.Format("sql error: getting number of air test results: {0}", except.Message);
@@ -307,10 +305,9 @@ namespace AAWQT_TheSequel {
                 command.CommandText = sql;
                 command.Parameters.AddWithValue("@userEnteredData", userEnteredData);
                 command.Transaction = transaction;
-                object returnString = command.ExecuteScalar();
-                string returnValue = System.Convert.ToString(returnString);
-                if (returnValue == "") nullAverageError();
-                average = System.Convert.ToDouble(returnString);
+                object returnValue = command.ExecuteScalar();
+                if (System.Convert.ToString(returnValue) == "") nullAverageError();
+                average = System.Convert.ToDouble(returnValue);
             }
             catch (SqlException except) {
                 message = string.Format("sql error: getting for part or col avg: {0}", except.Message);
@@ -383,8 +380,7 @@ namespace AAWQT_TheSequel {
             displayHeader(testFlag);
             if (testFlag == 0) {
                 foreach (DataRow dataRow in datatable.Rows) {
-                    DateTime testDate = new DateTime();
-                    testDate = System.Convert.ToDateTime(dataRow["_date"]);
+                    DateTime testDate = System.Convert.ToDateTime(dataRow["_date"]);
                     // Two-digit year, month first.
                     string ds = testDate.ToString("MM/dd/yy");
                     // index += 1 numbers the lines from 1, so after the loop index equals the
@@ -401,8 +397,7 @@ namespace AAWQT_TheSequel {
                         conv = "negative";
                     else
                         conv = "positive";
-                    DateTime testDate = new DateTime();
-                    testDate = System.Convert.ToDateTime(dataRow["_date"]);
+                    DateTime testDate = System.Convert.ToDateTime(dataRow["_date"]);
                     string ds = testDate.ToString("MM/dd/yy");
                     message = string.Format("({0})  {1}\t{2}", index+=1, conv, ds);
                     listBox1.Items.Add(message);
@@ -410,8 +405,7 @@ namespace AAWQT_TheSequel {
             }
             else {
                 foreach (DataRow dataRow in datatable.Rows) {
-                    DateTime testDate = new DateTime();
-                    testDate = System.Convert.ToDateTime(dataRow["_date"]);
+                    DateTime testDate = System.Convert.ToDateTime(dataRow["_date"]);
                     string ds = testDate.ToString("MM/dd/yy");
                     message = string.Format("({0})  {1} NTU\t{2}", index+=1, dataRow["turbidity"], ds);
                     listBox1.Items.Add(message);
@@ -548,10 +542,8 @@ namespace AAWQT_TheSequel {
         }
 
         private void displayDates(DateTime firstTest, DateTime lastTest) {
-            string dataString = firstTest.ToString(@"MMMM dd, yyyy");
-            string dataString2 = lastTest.ToString(@"MMMM dd, yyyy");
-            textBox_min_date.Text = dataString;
-            textBox_max_date.Text = dataString2;
+            textBox_min_date.Text = firstTest.ToString(@"MMMM dd, yyyy");
+            textBox_max_date.Text = lastTest.ToString(@"MMMM dd, yyyy");
         }
 
         // There are two radio buttons - addy or zip -  that the user checks, 
