@@ -459,7 +459,7 @@ namespace AAWQT_TheSequel {
         /// userID is refreshed before each query is built.
         /// </summary>
         private int getUserID() {
-            int nextUserID = 0;
+            int foundUserID = 0;
             SqlConnection database = open_database();
             try {
                 SqlCommand command = new SqlCommand();
@@ -468,10 +468,10 @@ namespace AAWQT_TheSequel {
                 command.CommandText = sql;
                 command.Parameters.AddWithValue("@userName", currUser);
                 object returnValue = command.ExecuteScalar();
-                nextUserID = System.Convert.ToInt32(returnValue);
+                foundUserID = System.Convert.ToInt32(returnValue);
                 // Convert.ToInt32 turns a null result (no matching user name) into 0, so 0 means
                 // the user was not found.
-                if (nextUserID == 0) {
+                if (foundUserID == 0) {
                     MessageBox.Show("Error with password check -- returned no string");
                     exit();
                 }
@@ -487,7 +487,7 @@ namespace AAWQT_TheSequel {
                 exit();
             }
             database.Close();
-            return nextUserID;
+            return foundUserID;
         }
         private bool addressOrZipIsInDatabase(bool addressOrZipFlag, int testFlag) {
             // Only zip entries get the digit check; an address skips it.
